@@ -138,9 +138,6 @@ public class Controlls : MonoBehaviour {
 		directionalArrowGameObject[0].SetActive(true);
 		directionalArrowGameObject[1].SetActive(false);
 		directionalArrowGameObject[2].SetActive(false);
-		// This forces the level to 3 whatever the menu chose, and every later check in Start reads
-		// this value.
-		GameManager.Instance.currentLevel = 3;
 		craneControlls.SetActive(false);
 		// Started before the dialog and GameObject.Find lookups below. The coroutine only uses
 		// serialized arrays until its first wait.
@@ -271,6 +268,7 @@ public class Controlls : MonoBehaviour {
 	} //==========================================  Start() End ==========
 	
 	public void NotificationEnabler(){
+	StartCoroutine(showNotification(helpDialog1));
     }
     
     public void Update() 
@@ -431,7 +429,7 @@ public class Controlls : MonoBehaviour {
 	 disableGameObj.gameObject.rigidbody.isKinematic = true;
 	 (disableGameObj.gameObject.GetComponent(typeof(Car)) as Car).enabled = false;
 	 (disableGameObj.gameObject.GetComponent(typeof(Collider)) as Collider).enabled = true;
-	 (disableGameObj.gameObject.GetComponent(typeof(WheelRotate)) as WheelRotate).enabled = false;
+	 (disableGameObj.gameObject.GetComponent(typeof(WheelRotatePC)) as WheelRotatePC).enabled = false;
 	 (disableGameObj.gameObject.GetComponent(typeof(AudioSource)) as AudioSource).enabled = false;
 	 (disableGameObj.gameObject.GetComponent(typeof(SoundController)) as SoundController).enabled = false;
  
@@ -595,23 +593,14 @@ if(GameManager.Instance.currentLevel == 6)
 
 }
 
-	// Level 6 checks for game over only when its level object is not active. This is the reverse
-	// of how the other levels check it.
-	if(LevelsArry[5].activeSelf)
-	{
 	 	if(GameManager.Instance.currentLevel == 6 && GameManager.Instance.finalDeAttach)
 			if(GameObject.Find("FinishPoint").collider.bounds.Contains(GameManager.Instance.myAttachObject.transform.position))
 			{
 			Debug.Log("Enter in Debug level 6.........................");
 				GameManager.Instance.myAttachObject.gameObject.tag = null;
 		    	gameWin();
-			}
-		}
-		else
-		{
-		if(GameManager.Instance.finalDeAttach && GameManager.Instance.myGameOverStatus)
+			}else if(GameManager.Instance.finalDeAttach && GameManager.Instance.myGameOverStatus)
 	    	gameOver();
-		}
 	
 }else if(GameManager.Instance.currentLevel == 7)
 {
@@ -977,8 +966,8 @@ public void EnableCraneControl_Method(){
 		craneControlls.SetActive(false);
 		shipControlls.SetActive(false);
 		craneControllsLevel5.SetActive(true);
-		(shipPlayer.gameObject.GetComponent(typeof(WheelRotate)) as WheelRotate).enabled = false;
-		(boatPlayerObject.gameObject.GetComponent(typeof(WheelRotate)) as WheelRotate).enabled = false;
+		(shipPlayer.gameObject.GetComponent(typeof(WheelRotatePC)) as WheelRotatePC).enabled = false;
+		(boatPlayerObject.gameObject.GetComponent(typeof(WheelRotatePC)) as WheelRotatePC).enabled = false;
 	
 	}else
 	{
@@ -986,8 +975,8 @@ public void EnableCraneControl_Method(){
 		BreakDown();
 		craneControlls.SetActive(true);
 		shipControlls.SetActive(false);
-		(shipPlayer.gameObject.GetComponent(typeof(WheelRotate)) as WheelRotate).enabled = false;
-		(boatPlayerObject.gameObject.GetComponent(typeof(WheelRotate)) as WheelRotate).enabled = false;
+		(shipPlayer.gameObject.GetComponent(typeof(WheelRotatePC)) as WheelRotatePC).enabled = false;
+		(boatPlayerObject.gameObject.GetComponent(typeof(WheelRotatePC)) as WheelRotatePC).enabled = false;
 	
 	}
 }
@@ -996,8 +985,8 @@ public void EnableShipControlls_Method(){
 BreakUp();
 	shipControlls.SetActive(true);
 	craneControlls.SetActive(false);
-	(shipPlayer.gameObject.GetComponent(typeof(WheelRotate)) as WheelRotate).enabled = true;
-	(boatPlayerObject.gameObject.GetComponent(typeof(WheelRotate)) as WheelRotate).enabled = true;
+	(shipPlayer.gameObject.GetComponent(typeof(WheelRotatePC)) as WheelRotatePC).enabled = true;
+	(boatPlayerObject.gameObject.GetComponent(typeof(WheelRotatePC)) as WheelRotatePC).enabled = true;
 }
 
  public void pauseButton(){
@@ -1106,8 +1095,7 @@ BreakUp();
         {
         if(GameManager.Instance.currentLevel == 1)
         {
-   			// The reward is 100 coins times the level, except level 10, which gives 900, the same
-   			// as level 9.
+   			// The reward is 100 coins times the level.
    			PlayerPrefs.SetInt("currency", PlayerPrefs.GetInt("currency") + 100);
    		}else if(GameManager.Instance.currentLevel == 2)
    		{
@@ -1135,7 +1123,7 @@ BreakUp();
    			PlayerPrefs.SetInt("currency", PlayerPrefs.GetInt("currency") + 900);
    		}else if(GameManager.Instance.currentLevel == 10)
    		{
-   			PlayerPrefs.SetInt("currency", PlayerPrefs.GetInt("currency") + 900);
+   			PlayerPrefs.SetInt("currency", PlayerPrefs.GetInt("currency") + 1000);
    		}
    		PlayerPrefs.SetInt("CountRateUs",PlayerPrefs.GetInt("CountRateUs")+1);
         GameManager.Instance.winG = true;
@@ -1143,8 +1131,8 @@ BreakUp();
             GameManager.Instance.pauseStatus = true;
             GameObject.Find("WinSound").audio.Play();
             GameWinStatus  =true;
-            (shipPlayer.gameObject.GetComponent(typeof(WheelRotate)) as WheelRotate).enabled = false;
-            (boatPlayerObject.gameObject.GetComponent(typeof(WheelRotate)) as WheelRotate).enabled = false;
+            (shipPlayer.gameObject.GetComponent(typeof(WheelRotatePC)) as WheelRotatePC).enabled = false;
+            (boatPlayerObject.gameObject.GetComponent(typeof(WheelRotatePC)) as WheelRotatePC).enabled = false;
             showDialog();
 	        // The level goes up before the dialog's next or replay buttons read it; replayBtn
 	        // takes it back by one.
