@@ -48,10 +48,9 @@ namespace UnityEngine
 		{
 			if (!obj) return;
 			obj.destroyed = true;
-			Component component = obj as Component;
-			if (component != null) component.gameObject.components.Remove(component);
+			if (obj is Component) ((Component)obj).gameObject.components.Remove((Component)obj);
 			GameObject gameObject = obj as GameObject;
-			if (gameObject == null) return;
+			if (ReferenceEquals(gameObject, null)) return;
 			foreach (Component c in gameObject.components) c.destroyed = true;
 			Engine.objects.Remove(gameObject);
 			foreach (GameObject child in Engine.objects.ToArray())

@@ -38,11 +38,8 @@ public class iTween : MonoBehaviour
 		Launch(target, args, false, local, local ? target.transform.localPosition : target.transform.position, (Vector3)Get(args, "position"));
 	}
 
-	// A new tween of the same kind on an object replaces the one that runs there.
 	static void Launch(GameObject target, Hashtable args, bool scale, bool local, Vector3 from, Vector3 to)
 	{
-		foreach (Component c in target.components.ToArray())
-			if (c is iTween && ((iTween)c).scale == scale) Destroy(c);
 		iTween tween = target.AddComponent<iTween>();
 		tween.scale = scale;
 		tween.local = local;
