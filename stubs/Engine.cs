@@ -22,8 +22,12 @@ namespace UnityEngine
 			this.routine = routine;
 		}
 
-		// A coroutine ends with its object: when it is destroyed or made inactive.
-		internal bool Ready { get { return !done && owner && owner.gameObject.activeInHierarchy && Engine.frame >= wakeFrame && Time.time >= wakeTime; } }
+		// Steps on once its wait is over; it ends with its object, when that is destroyed or made inactive.
+		internal void Resume()
+		{
+			if (!owner || !owner.gameObject.activeInHierarchy) done = true;
+			else if (!done && Engine.frame >= wakeFrame && Time.time >= wakeTime) Step();
+		}
 
 		internal void Step()
 		{
@@ -71,8 +75,7 @@ namespace UnityEngine
 					Call(b, "Start");
 				}
 			Phase("Update");
-			foreach (Coroutine c in coroutines.ToArray())
-				if (c.Ready) c.Step();
+			foreach (Coroutine c in coroutines.ToArray()) c.Resume();
 			coroutines.RemoveAll(c => c.done);
 			Phase("LateUpdate");
 			foreach (GameObject g in objects.ToArray())
