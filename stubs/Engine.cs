@@ -109,6 +109,7 @@ namespace UnityEngine
 			Time.timeScale = 1;
 			Time.time = 0;
 			AudioListener.pause = false;
+			GUI.drawn.Clear();
 			Input.mousePosition = Vector3.zero;
 			Input.down = Input.up = false;
 			Screen.width = 800;
