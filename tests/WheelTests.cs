@@ -19,8 +19,6 @@ public class WheelTests
 		for (int i = 0; i < count; i++) Engine.RunFrame(seconds);
 	}
 
-	static float Angle(WheelRotatePC wheel) { return wheel.GetAngle(); }
-
 	// On an 800x600 screen the wheel box is x 0 to 229, y 0 to 240 from the bottom; its centre is (114.3, 120).
 	[Fact]
 	public void ClockwiseDragTurnsTheWheelToItsLimitAndReleaseReturnsIt()
@@ -31,20 +29,20 @@ public class WheelTests
 		Frames(1);
 		Engine.Mouse(new Vector3(200, 120, 0), null);
 		Frames(1);
-		Assert.InRange(Angle(wheel), -90, -89);
+		Assert.InRange(wheel.GetAngle(), -90, -89);
 		Engine.Mouse(new Vector3(120, 40, 0), null);
 		Frames(1);
-		Assert.Equal(-100, Angle(wheel));
+		Assert.Equal(-100, wheel.GetAngle());
 		Assert.Equal(-100, GameManager.Instance.steerAngle);
 		Assert.Equal(100, GUI.drawn[0].turn);
 
 		Engine.Mouse(new Vector3(120, 40, 0), false);
 		Frames(1);
 		Frames(15);
-		Assert.InRange(Angle(wheel), -51, -49);
-		Assert.Equal(Angle(wheel), GameManager.Instance.steerAngle);
+		Assert.InRange(wheel.GetAngle(), -51, -49);
+		Assert.Equal(wheel.GetAngle(), GameManager.Instance.steerAngle);
 		Frames(60);
-		Assert.Equal(0, Angle(wheel));
+		Assert.Equal(0, wheel.GetAngle());
 	}
 
 	[Fact]
@@ -55,7 +53,7 @@ public class WheelTests
 		Frames(1);
 		Engine.Mouse(new Vector3(700, 300, 0), null);
 		Frames(2);
-		Assert.Equal(0, Angle(wheel));
+		Assert.Equal(0, wheel.GetAngle());
 	}
 
 	[Fact]
