@@ -94,6 +94,8 @@ public class Controlls : MonoBehaviour {
 	public GameObject levelFourMsgBoxObj;
 	public GameObject[] enableContainerOnStartObj;
 	private bool barStatus;
+	private bool isBarFilling;
+	private bool isBarDecreasing;
 	private float statusBarValue;
 	public GameObject craneTutorial;
 	
@@ -1070,8 +1072,9 @@ BreakUp();
 
     public void gameOver(){
 
-        // Once the game is won a late failure is ignored, so it cannot replace the win dialog.
-        if(!GameManager.Instance.winG){
+        // Once the game is won a late failure is ignored, so it cannot replace the win dialog, and
+        // once it is over the checks that call this every frame do not open the dialog again.
+        if(!GameManager.Instance.winG && !GameManager.Instance.overG){
             GameManager.Instance.overG = true;
             GameManager.Instance.isTheifCaught = false;
             GameManager.Instance.startTimer = false;
@@ -1211,7 +1214,7 @@ BreakUp();
         // The dialog is moved into view before it scales up. stopEnvironment then runs when the
         // tween ends and sets the time scale for the current state.
         dialogBox.transform.localPosition = new Vector3(0,-0.44f,4.94f);
-        iTween.ScaleTo(dialogBox, iTween.Hash("x", 1, "y", 1, "easeType", "islocal", true, iTween.EaseType.linear, "time", 1f, "onComplete", "stopEnvironment", "oncompletetarget", this.gameObject));
+        iTween.ScaleTo(dialogBox, iTween.Hash("x", 1, "y", 1, "easeType", iTween.EaseType.linear, "islocal", true, "time", 1f, "onComplete", "stopEnvironment", "oncompletetarget", this.gameObject));
         // Adds a new FinalSceneAds each time a dialog opens. resumeBtn removes only one of them.
         GameObject.Find("ResettingObject").AddComponent("FinalSceneAds");
 
@@ -1224,7 +1227,7 @@ BreakUp();
             
             Time.timeScale = 1;
             AudioListener.pause = false;
-            iTween.ScaleTo(dialogBox, iTween.Hash("x", 0, "y", 0, "easeType", "islocal", true, iTween.EaseType.linear, "time", 0.5f, "onComplete", "resetFinalDialog", "oncompletetarget", this.gameObject));
+            iTween.ScaleTo(dialogBox, iTween.Hash("x", 0, "y", 0, "easeType", iTween.EaseType.linear, "islocal", true, "time", 0.5f, "onComplete", "resetFinalDialog", "oncompletetarget", this.gameObject));
             Destroy(GameObject.Find("ResettingObject").GetComponent("FinalSceneAds"));
             
             adObj[0].SetActive(false);
@@ -1471,16 +1474,16 @@ BreakUp();
 	
 	public void secondstart(){
 		Time.timeScale = 1;
-		iTween.ScaleTo(starsGameObject[1], iTween.Hash("x", .2f, "y", .2f, "easeType", "islocal", true, iTween.EaseType.linear, "time", 1f, "onComplete", "thirdstart", "oncompletetarget", this.gameObject));
+		iTween.ScaleTo(starsGameObject[1], iTween.Hash("x", .2f, "y", .2f, "easeType", iTween.EaseType.linear, "islocal", true, "time", 1f, "onComplete", "thirdstart", "oncompletetarget", this.gameObject));
 }
 
 public void thirdstart(){
 		starsGameObject[2].SetActive(true);
-		iTween.ScaleTo(starsGameObject[2], iTween.Hash("x", .2f, "y",.2f, "easeType", "islocal", true, iTween.EaseType.linear, "time", 1f, "onComplete", "stop", "oncompletetarget", this.gameObject));
+		iTween.ScaleTo(starsGameObject[2], iTween.Hash("x", .2f, "y",.2f, "easeType", iTween.EaseType.linear, "islocal", true, "time", 1f, "onComplete", "stop", "oncompletetarget", this.gameObject));
 	}
 	
 	public void secondstart1(){
-		iTween.ScaleTo(starsGameObject[1], iTween.Hash("x", .2f, "y", .2f, "easeType", "islocal", true, iTween.EaseType.linear, "time", 1f, "onComplete", "stop", "oncompletetarget", this.gameObject));
+		iTween.ScaleTo(starsGameObject[1], iTween.Hash("x", .2f, "y", .2f, "easeType", iTween.EaseType.linear, "islocal", true, "time", 1f, "onComplete", "stop", "oncompletetarget", this.gameObject));
 	}
 
 /// <summary>
@@ -1494,11 +1497,14 @@ Time.timeScale = 0;
 
 public IEnumerator Level_Complete_Bar_Method()
 {
-	// Runs until the bar's x scale passes 2, growing 0.05 every 0.3 s; a fresh copy starts every
-	// frame the player stays in the zone, so several loops can grow it at once.
+	// Runs until the bar's x scale passes 2, growing 0.05 every 0.3 s. It is started every frame
+	// the player stays in the zone, so a copy started while one runs ends at once.
+	if(isBarFilling)
+	yield break;
+	isBarFilling = true;
 	while( levelCompleteBarObj.transform.localScale.x <= 2 )
 			{
-			// Clearing barStatus stops every running fill loop on its next pass, which is how the
+			// Clearing barStatus stops the running fill loop on its next pass, which is how the
 			// decrease loop takes over.
 			if(barStatus)
 				{
@@ -1517,13 +1523,18 @@ public IEnumerator Level_Complete_Bar_Method()
 				break;
 				}
 			}
+	isBarFilling = false;
 
 }
 
 public IEnumerator Level_Complete_Bar_Decrease_Method()
 {
 // Shrinks by 0.1 every 0.1 s while barStatus is false. The check is >= 0 and x is clamped back to
-// 0, so at zero the loop keeps going until barStatus turns true again.
+// 0, so at zero the loop keeps going until barStatus turns true again. Level 7 starts it every
+// frame outside the zone, so a copy started while one runs ends at once.
+if(isBarDecreasing)
+yield break;
+isBarDecreasing = true;
 while( levelCompleteBarObj.transform.localScale.x >= 0 )
 			{
 			if(!barStatus)
@@ -1545,6 +1556,7 @@ while( levelCompleteBarObj.transform.localScale.x >= 0 )
 				break;
 				}
 			}
+isBarDecreasing = false;
 }
 
 // ===================================================================================== Level Complete END

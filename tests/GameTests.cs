@@ -44,7 +44,7 @@ public class GameTests
 	void Load(int level)
 	{
 		StartLevel(level);
-		Drive(Ahead4 + ";wait 4");
+		Drive(Ahead4 + ";wait 7");
 	}
 
 	[Fact]
@@ -87,8 +87,9 @@ public class GameTests
 		StartLevel(3);
 		Drive(Ahead4 + ";wait 1");
 		Assert.True(C.shipControlls.activeSelf);
-		Assert.True(C.levelCompleteBarObj.transform.localScale.x > 1);
-		Play("wait 3");
+		// One fill loop at a time: a step or two in the first second, not one a frame.
+		Assert.InRange(C.levelCompleteBarObj.transform.localScale.x, 1.01f, 1.2f);
+		Play("wait 5");
 		Assert.True(C.craneControlls.activeSelf);
 		Assert.False(C.shipControlls.activeSelf);
 		Assert.False(C.shipPlayer.GetComponent<WheelRotatePC>().enabled);
@@ -124,6 +125,11 @@ public class GameTests
 		Assert.Contains("dialog game over", last);
 		Assert.True(Playing("GameOverSound"));
 		Assert.Equal(0, Time.timeScale);
+		// The dialog opens once, however many frames the check that ends the game runs: one ad
+		// component.
+		GameObject resetting = GameObject.Find("ResettingObject");
+		Object.Destroy(resetting.GetComponent<FinalSceneAds>());
+		Assert.Null(resetting.GetComponent<FinalSceneAds>());
 	}
 
 	[Fact]
@@ -250,7 +256,7 @@ public class GameTests
 		Play("put Player 100 0 150", "wait 0.4");
 		float filled = C.levelCompleteBarObj.transform.localScale.x;
 		Assert.True(filled > 1);
-		Play("put Player 100 0 100", "wait 0.1");
+		Play("put Player 100 0 100", "wait 0.3");
 		float grown = C.levelCompleteBarObj.transform.localScale.x;
 		Assert.True(grown > filled);
 		// The fill steps already waiting still land, then the drain takes 0.1 every 0.1 s.
@@ -262,6 +268,15 @@ public class GameTests
 		Assert.False(C.LevelsArry[1].activeSelf);
 	}
 
+	// On level 7 the bar drains while the boat is out of the zone, 0.1 every 0.1 s.
+	[Fact]
+	public void OnLevel7TheBarDrainsOutsideTheZone()
+	{
+		StartLevel(7);
+		Play("put Boat 60 0 150", "wait 1", "put Boat 60 0 100", "wait 0.5");
+		Assert.InRange(C.levelCompleteBarObj.transform.localScale.x, 0.5f, 1);
+	}
+
 	// Levels 4 and 8 show the message after loading and open the finish zone to park in.
 	[Theory]
 	[InlineData(4, "ship")]
@@ -269,7 +284,7 @@ public class GameTests
 	public void AfterLoadingLevels4And8ShowTheMessageAndTheFinishZone(int level, string vehicle)
 	{
 		StartLevel(level);
-		Drive(Ahead4 + ";wait 2.5");
+		Drive(Ahead4 + ";wait 6.5");
 		Assert.True(C.levelFourMsgBoxObj.activeSelf);
 		Play("wait 12");
 		Assert.False(C.levelFourMsgBoxObj.activeSelf);
