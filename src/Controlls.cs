@@ -275,7 +275,6 @@ public class Controlls : MonoBehaviour {
     
     public void Update() 
 	{
-		bool z = true;
 		if(GameManager.Instance.liftDrop)
         {
         	gameOver();
@@ -307,7 +306,7 @@ public class Controlls : MonoBehaviour {
         }
          // Once time has run out the ship loses 10% of its speed each frame instead of stopping
          // dead.
-         if(speedZero == z)
+         if(speedZero)
 	      	shipPlayer.rigidbody.velocity *= 0.9f;
      
         // speed 1 counts as idle: the wake particles stop and the idle sound loops. Any speed
@@ -338,7 +337,7 @@ public class Controlls : MonoBehaviour {
         }
         // liftDrop was already cleared at the top of this method, so this check only fires if
         // something sets it again during this frame.
-        if(GameManager.Instance.liftDrop == z)
+        if(GameManager.Instance.liftDrop)
         {
 			GameManager.Instance.liftDrop = false;
 			gameOver();
