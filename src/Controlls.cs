@@ -251,7 +251,7 @@ public class Controlls : MonoBehaviour {
         	boatPlayerObject.SetActive(true);
         	containerGameObject[1].SetActive(true);
         	directionalArrowGameObject[2].SetActive(true);
-        	(cameraArry[0].GetComponent("SmoothFollow") as SmoothFollow).target = boatPlayerObject.transform;
+        	cameraArry[0].GetComponent<SmoothFollow>().target = boatPlayerObject.transform;
         }
         else if(GameManager.Instance.currentLevel == 10)
         {
@@ -373,27 +373,27 @@ public class Controlls : MonoBehaviour {
     public IEnumerator CameraWait(){
     Debug.Log("Current Level is"+GameManager.Instance.currentLevel);
         if(GameManager.Instance.currentLevel == 1 || GameManager.Instance.currentLevel == 10){
-        (cameraArry[0].GetComponent("SmoothFollow") as SmoothFollow).target = LevelsArry[GameManager.Instance.currentLevel -1].transform;
+        cameraArry[0].GetComponent<SmoothFollow>().target = LevelsArry[GameManager.Instance.currentLevel -1].transform;
         }
         else if(GameManager.Instance.currentLevel >1){
         Debug.Log("Enter In Camera View Loading level.....................................");
-        (cameraArry[0].GetComponent("SmoothFollow") as SmoothFollow).target = loadingPointArry[GameManager.Instance.currentLevel - 1].transform;
+        cameraArry[0].GetComponent<SmoothFollow>().target = loadingPointArry[GameManager.Instance.currentLevel - 1].transform;
         }
-        (cameraArry[0].GetComponent("SmoothFollow") as SmoothFollow).distance = 40;
-        (cameraArry[0].GetComponent("SmoothFollow") as SmoothFollow).height = 18;
+        cameraArry[0].GetComponent<SmoothFollow>().distance = 40;
+        cameraArry[0].GetComponent<SmoothFollow>().height = 18;
         yield return new WaitForSeconds(2);
         // With the || this is true for every level, so the camera always aims at the ship first;
         // for 7 and 8 the next block then moves it to the boat.
         if(GameManager.Instance.currentLevel !=7 || GameManager.Instance.currentLevel != 8){
-           (cameraArry[0].GetComponent("SmoothFollow") as SmoothFollow).target = shipPlayer.transform;
-           (cameraArry[0].GetComponent("SmoothFollow") as SmoothFollow).distance = 35;
-           (cameraArry[0].GetComponent("SmoothFollow") as SmoothFollow).height = 15;
+           cameraArry[0].GetComponent<SmoothFollow>().target = shipPlayer.transform;
+           cameraArry[0].GetComponent<SmoothFollow>().distance = 35;
+           cameraArry[0].GetComponent<SmoothFollow>().height = 15;
         }
         
         if(GameManager.Instance.currentLevel ==8 || GameManager.Instance.currentLevel == 7){
-        (cameraArry[0].GetComponent("SmoothFollow") as SmoothFollow).target = boatPlayerObject.transform;
-        (cameraArry[0].GetComponent("SmoothFollow") as SmoothFollow).distance = 15;
-        (cameraArry[0].GetComponent("SmoothFollow") as SmoothFollow).height = 7;
+        cameraArry[0].GetComponent<SmoothFollow>().target = boatPlayerObject.transform;
+        cameraArry[0].GetComponent<SmoothFollow>().distance = 15;
+        cameraArry[0].GetComponent<SmoothFollow>().height = 7;
         }
     
     }
@@ -428,11 +428,11 @@ public class Controlls : MonoBehaviour {
 	 disableGameObj.gameObject.rigidbody.useGravity = true;
 	 disableGameObj.gameObject.constantForce.enabled = false;
 	 disableGameObj.gameObject.rigidbody.isKinematic = true;
-	 (disableGameObj.gameObject.GetComponent(typeof(Car)) as Car).enabled = false;
-	 (disableGameObj.gameObject.GetComponent(typeof(Collider)) as Collider).enabled = true;
-	 (disableGameObj.gameObject.GetComponent(typeof(WheelRotatePC)) as WheelRotatePC).enabled = false;
-	 (disableGameObj.gameObject.GetComponent(typeof(AudioSource)) as AudioSource).enabled = false;
-	 (disableGameObj.gameObject.GetComponent(typeof(SoundController)) as SoundController).enabled = false;
+	 disableGameObj.GetComponent<Car>().enabled = false;
+	 disableGameObj.GetComponent<Collider>().enabled = true;
+	 disableGameObj.GetComponent<WheelRotatePC>().enabled = false;
+	 disableGameObj.GetComponent<AudioSource>().enabled = false;
+	 disableGameObj.GetComponent<SoundController>().enabled = false;
  
  }
  
@@ -967,8 +967,8 @@ public void EnableCraneControl_Method(){
 		craneControlls.SetActive(false);
 		shipControlls.SetActive(false);
 		craneControllsLevel5.SetActive(true);
-		(shipPlayer.gameObject.GetComponent(typeof(WheelRotatePC)) as WheelRotatePC).enabled = false;
-		(boatPlayerObject.gameObject.GetComponent(typeof(WheelRotatePC)) as WheelRotatePC).enabled = false;
+		shipPlayer.GetComponent<WheelRotatePC>().enabled = false;
+		boatPlayerObject.GetComponent<WheelRotatePC>().enabled = false;
 	
 	}else
 	{
@@ -976,8 +976,8 @@ public void EnableCraneControl_Method(){
 		BreakDown();
 		craneControlls.SetActive(true);
 		shipControlls.SetActive(false);
-		(shipPlayer.gameObject.GetComponent(typeof(WheelRotatePC)) as WheelRotatePC).enabled = false;
-		(boatPlayerObject.gameObject.GetComponent(typeof(WheelRotatePC)) as WheelRotatePC).enabled = false;
+		shipPlayer.GetComponent<WheelRotatePC>().enabled = false;
+		boatPlayerObject.GetComponent<WheelRotatePC>().enabled = false;
 	
 	}
 }
@@ -986,8 +986,8 @@ public void EnableShipControlls_Method(){
 BreakUp();
 	shipControlls.SetActive(true);
 	craneControlls.SetActive(false);
-	(shipPlayer.gameObject.GetComponent(typeof(WheelRotatePC)) as WheelRotatePC).enabled = true;
-	(boatPlayerObject.gameObject.GetComponent(typeof(WheelRotatePC)) as WheelRotatePC).enabled = true;
+	shipPlayer.GetComponent<WheelRotatePC>().enabled = true;
+	boatPlayerObject.GetComponent<WheelRotatePC>().enabled = true;
 }
 
  public void pauseButton(){
@@ -1133,8 +1133,8 @@ BreakUp();
             GameManager.Instance.pauseStatus = true;
             GameObject.Find("WinSound").audio.Play();
             GameWinStatus  =true;
-            (shipPlayer.gameObject.GetComponent(typeof(WheelRotatePC)) as WheelRotatePC).enabled = false;
-            (boatPlayerObject.gameObject.GetComponent(typeof(WheelRotatePC)) as WheelRotatePC).enabled = false;
+            shipPlayer.GetComponent<WheelRotatePC>().enabled = false;
+            boatPlayerObject.GetComponent<WheelRotatePC>().enabled = false;
             showDialog();
 	        // The level goes up before the dialog's next or replay buttons read it; replayBtn
 	        // takes it back by one.
