@@ -425,9 +425,9 @@ public class Controlls : MonoBehaviour {
  /// collider on so it still blocks other objects.
  /// </summary>
  public void DisableComponent(GameObject disableGameObj){
-	 disableGameObj.gameObject.rigidbody.useGravity = true;
-	 disableGameObj.gameObject.constantForce.enabled = false;
-	 disableGameObj.gameObject.rigidbody.isKinematic = true;
+	 disableGameObj.rigidbody.useGravity = true;
+	 disableGameObj.constantForce.enabled = false;
+	 disableGameObj.rigidbody.isKinematic = true;
 	 disableGameObj.GetComponent<Car>().enabled = false;
 	 disableGameObj.GetComponent<Collider>().enabled = true;
 	 disableGameObj.GetComponent<WheelRotatePC>().enabled = false;
@@ -510,7 +510,7 @@ Debug.Log("Enter in Level progress 2");
 			Debug.Log("Enter in Debug level 2.........................");
 				// Clears the tag so the container that was placed cannot be picked up or counted
 				// again.
-				GameManager.Instance.myAttachObject.gameObject.tag = null;
+				GameManager.Instance.myAttachObject.tag = null;
 		    	gameWin();
 			}else if(GameManager.Instance.finalDeAttach && GameManager.Instance.myGameOverStatus)
 	    	gameOver();
@@ -536,7 +536,7 @@ if(GameManager.Instance.currentLevel == 3)
 			if(GameObject.Find("FinishPoint").collider.bounds.Contains(GameManager.Instance.myAttachObject.transform.position))
 			{
 			Debug.Log("Enter in Debug level 3.........................");
-				GameManager.Instance.myAttachObject.gameObject.tag = null;
+				GameManager.Instance.myAttachObject.tag = null;
 		    	gameWin();
 			}else if(GameManager.Instance.finalDeAttach && GameManager.Instance.myGameOverStatus)
 	    	gameOver();
@@ -573,7 +573,7 @@ if(GameManager.Instance.currentLevel == 5)
 			if(GameObject.Find("FinishPoint").collider.bounds.Contains(GameManager.Instance.myAttachObject.transform.position))
 			{
 			Debug.Log("Enter in Debug level 5.........................");
-				GameManager.Instance.myAttachObject.gameObject.tag = null;
+				GameManager.Instance.myAttachObject.tag = null;
 		    	gameWin();
 			}else if(GameManager.Instance.finalDeAttach && GameManager.Instance.myGameOverStatus)
 	    	gameOver();
@@ -598,7 +598,7 @@ if(GameManager.Instance.currentLevel == 6)
 			if(GameObject.Find("FinishPoint").collider.bounds.Contains(GameManager.Instance.myAttachObject.transform.position))
 			{
 			Debug.Log("Enter in Debug level 6.........................");
-				GameManager.Instance.myAttachObject.gameObject.tag = null;
+				GameManager.Instance.myAttachObject.tag = null;
 		    	gameWin();
 			}else if(GameManager.Instance.finalDeAttach && GameManager.Instance.myGameOverStatus)
 	    	gameOver();
@@ -621,7 +621,7 @@ if(GameManager.Instance.currentLevel == 7)
 			if(GameObject.Find("FinishPoint").collider.bounds.Contains(GameManager.Instance.myAttachObject.transform.position))
 			{
 			Debug.Log("Enter in Debug level 7.........................");
-				GameManager.Instance.myAttachObject.gameObject.tag = null;
+				GameManager.Instance.myAttachObject.tag = null;
 		    	gameWin();
 			}else if(GameManager.Instance.finalDeAttach && GameManager.Instance.myGameOverStatus)
 	    	gameOver();
@@ -666,7 +666,7 @@ if(GameManager.Instance.currentLevel == 9)
 			if(countContainer<2)
 			GameManager.Instance.finalDeAttach = false;
 			Debug.Log("Value of Count is "+countContainer);
-				GameManager.Instance.myAttachObject.gameObject.tag = null;
+				GameManager.Instance.myAttachObject.tag = null;
 				if(countContainer == 2)
 				{
 				Debug.Log("Enter in Debug level 9.........................");
@@ -697,7 +697,7 @@ if(GameManager.Instance.currentLevel == 10)
 			if(countContainer<4)
 			GameManager.Instance.finalDeAttach = false;
 			
-				GameManager.Instance.myAttachObject.gameObject.tag = null;
+				GameManager.Instance.myAttachObject.tag = null;
 				if(countContainer == 4)
 				{
 				Debug.Log("Enter in Debug level 10.........................");
@@ -859,7 +859,7 @@ if(GameManager.Instance.currentLevel ==2 || GameManager.Instance.currentLevel ==
         		directionalArrowGameObject[2].SetActive(false);
         		// The boat's collider becomes a trigger, so the crane can work over it without
         		// hitting it.
-        		boatPlayerObject.transform.collider.isTrigger = true;
+        		boatPlayerObject.collider.isTrigger = true;
 				cameraArry[2].transform.position =new Vector3(530.9f,9.8f,348.6f); 
 				cameraArry[2].transform.rotation = Quaternion.Euler(39.9f,122.2f,356.9f);
 				loadingPointArry[GameManager.Instance.currentLevel - 1].SetActive(true);
