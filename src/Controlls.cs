@@ -1284,7 +1284,7 @@ BreakUp();
     public bool isGamePaused(){
         // Win status is kept here as well as in GameManager, so input stays locked after a win
         // even if pauseStatus is changed.
-        return (GameManager.Instance.pauseStatus || GameManager.Instance.gameoverStatus || GameWinStatus)?true: false ;
+        return GameManager.Instance.pauseStatus || GameManager.Instance.gameoverStatus || GameWinStatus;
     }
 
     /// <summary>
