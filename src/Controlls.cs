@@ -28,7 +28,7 @@ public class Controlls : MonoBehaviour {
 	private GameObject Car2onTrailer;
 	private GameObject timerObject;
 	
-	private GameObject ManaulControlls;
+	private GameObject ManualControlls;
 	public GameObject parentObject;
 	public GameObject[] LevelsArry;
 	
@@ -99,9 +99,9 @@ public class Controlls : MonoBehaviour {
 	private float statusBarValue;
 	public GameObject craneTutorial;
 	
-	private int isOneTime;
-	private bool isOneTimeBool;
-	private bool isOneTimeBool2;
+	private int loadedCount;
+	private bool isFirstLevelEightMsg;
+	private bool isFirstLevelFourMsg;
 	public GameObject hidePauseHelp;
 	public GameObject levelThreeArrow;
 	public GameObject[] adObj;
@@ -110,9 +110,9 @@ public class Controlls : MonoBehaviour {
 	{
 		levelThreeArrow.SetActive(false);
 		GameManager.Instance.winG = false;
-		 isOneTimeBool2 = true;
-		 isOneTimeBool = true;
-		 isOneTime = 0;
+		 isFirstLevelFourMsg = true;
+		 isFirstLevelEightMsg = true;
+		 loadedCount = 0;
 		
 		craneTutorial.SetActive(false);
 		// Also called again at the end of Start. Both calls read the same currentLevel, so the
@@ -201,7 +201,7 @@ public class Controlls : MonoBehaviour {
         resumeBtnObj   = GameObject.Find("ResumeBtn");
         winText        = GameObject.Find("WinText");
         pauseText      = GameObject.Find("PauseText");
-        ManaulControlls = GameObject.Find("Manual");
+        ManualControlls = GameObject.Find("Manual");
         
         helpDialog1    = GameObject.Find("HelpDialog1");
         nextLevelBtn   = GameObject.Find("NextButton");
@@ -774,16 +774,16 @@ if(GameManager.Instance.currentLevel ==2 || GameManager.Instance.currentLevel ==
    		StartCoroutine(Level_Complete_Bar_Method());
    		if(statusBarValue >= 18)
    		{
-   		// isOneTime is only counted here and is not read in this class.
-   		isOneTime = isOneTime+1;
+   		// loadedCount is counted here and on level 8, and is not read in this class.
+   		loadedCount = loadedCount+1;
    		yield return new WaitForSeconds(1);
    		levelCompleteBarObj.SetActive(false);
    		// The first time, the message is shown for 2 extra seconds; after that it is shown for 2
    		// seconds each time.
-   		if(isOneTimeBool2){
+   		if(isFirstLevelFourMsg){
    		levelFourMsgBoxObj.SetActive(true);
    		yield return new WaitForSeconds(2);
-   		isOneTimeBool2 = false;
+   		isFirstLevelFourMsg = false;
    		}
    		levelFourMsgBoxObj.SetActive(true);
    		yield return new WaitForSeconds(2);
@@ -877,14 +877,14 @@ if(GameManager.Instance.currentLevel ==2 || GameManager.Instance.currentLevel ==
    		StartCoroutine(Level_Complete_Bar_Method());
    		if(statusBarValue >= 18)
    		{
-   		isOneTime= isOneTime+1;
+   		loadedCount= loadedCount+1;
    		yield return new WaitForSeconds(1);
    		levelCompleteBarObj.SetActive(false);
-   		if(isOneTimeBool){
+   		if(isFirstLevelEightMsg){
    		levelFourMsgBoxObj.SetActive(true);
    		yield return new WaitForSeconds(2);
    		levelFourMsgBoxObj.SetActive(false);
-   		isOneTimeBool = false;
+   		isFirstLevelEightMsg = false;
    		}
    		LevelsArry[GameManager.Instance.currentLevel -1].SetActive(true);
    				Debug.Log("Control Disables LEVEL 7.....................");
