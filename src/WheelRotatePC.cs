@@ -144,15 +144,13 @@ public class WheelRotatePC : MonoBehaviour
 	{
 		// Width and height scale from an 800x600 reference, e.g. a 100-wide rect on a 1600-wide
 		// screen becomes 200.
-		float FilWid = _rect.width / 800;
-		float FinWid = FilWid * Screen.width;
-		float FilHei = _rect.height / 600;
-		float FinHei = FilHei * Screen.height;
-		float FilX = (_rect.x / 800) * Screen.width;
-		float FilY = (_rect.y / 600) * Screen.height;
+		float width = (_rect.width / 800) * Screen.width;
+		float height = (_rect.height / 600) * Screen.height;
+		float x = (_rect.x / 800) * Screen.width;
+		float y = (_rect.y / 600) * Screen.height;
 		
 		// Position and size scale separately, so the aspect ratio follows the screen.
-		return new Rect(FilX, FilY, FinWid, FinHei); 
+		return new Rect(x, y, width, height); 
 	}
 
 	//Draw the wheel
