@@ -20,11 +20,11 @@ public class WheelAlignment : MonoBehaviour
 		//Create a hit
 		RaycastHit Hit = new RaycastHit();
 
-		//The local position of the WheelCollider
-		Vector3 LocalPosition = CorrespondingCollider.transform.TransformPoint(CorrespondingCollider.center);
+		//The world position of the WheelCollider's centre
+		Vector3 ColliderCenter = CorrespondingCollider.transform.TransformPoint(CorrespondingCollider.center);
 		
 		//Check if anything is beneath wheel
-		if(Physics.Raycast(LocalPosition, -CorrespondingCollider.transform.up, out Hit, CorrespondingCollider.suspensionDistance + CorrespondingCollider.radius))
+		if(Physics.Raycast(ColliderCenter, -CorrespondingCollider.transform.up, out Hit, CorrespondingCollider.suspensionDistance + CorrespondingCollider.radius))
 		{	
 			//Move the wheel mesh to the point where the ray hit the object		
 			this.transform.position = Hit.point + (CorrespondingCollider.transform.up * CorrespondingCollider.radius);			//move wheel to the ray impact position		
@@ -32,7 +32,7 @@ public class WheelAlignment : MonoBehaviour
 		else
 		{
 			//Move the wheel mesh with the wheel collider
-			this.transform.position = LocalPosition - (CorrespondingCollider.transform.up * CorrespondingCollider.suspensionDistance);		//if wheel is not on ground, move wheel by its suspension distance
+			this.transform.position = ColliderCenter - (CorrespondingCollider.transform.up * CorrespondingCollider.suspensionDistance);		//if wheel is not on ground, move wheel by its suspension distance
 		}
 
 		//Update the wheel's rotation to the Wheel Collider's one
